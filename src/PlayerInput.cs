@@ -271,7 +271,7 @@ public class PlayerInput : MonoBehaviour
         {
             rig.AddForce(new Vector3(0, jumpForce, 0), ForceMode.Impulse);
             animatorManager.Jump();
-            sm.Reproducir(2);
+            sm.Reproducir(1);
         }
     }
 
