@@ -63,9 +63,9 @@ public class PlayerInput : MonoBehaviour
             gameObject.transform.Translate(new Vector3( speed * Input.GetAxis("Horizontal") * Time.deltaTime,0,0));
         }
 
-        // Each frame the stick is held up schedules another Jump 0.2 s ahead; only grounded calls
-        // actually add force.
-        if(Input.GetAxis("Vertical") > 0.8f)
+        // While the stick is held up a Jump is scheduled 0.2 s ahead, unless one is already
+        // pending; only grounded calls actually add force.
+        if(Input.GetAxis("Vertical") > 0.8f && !IsInvoking("Jump"))
         {
             Invoke("Jump", 0.2f);
         }
@@ -199,7 +199,6 @@ public class PlayerInput : MonoBehaviour
         {
             Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.down) * 1f, Color.yellow);
 
-            // If nothing is hit within 10 units, grounded keeps its previous value.
             if (hit2.distance <= 1f)
             {
                 grounded = true;
@@ -215,6 +214,10 @@ public class PlayerInput : MonoBehaviour
             {
                 grounded = false;
             }
+        }
+        else
+        {
+            grounded = false;
         }
 
         if (grounded == true && Input.GetAxis("Horizontal")!=0)

@@ -105,6 +105,17 @@ public class NivelTests
         Assert.True(O("caida").activeSelf);
         Correr(0.8f);
         Assert.False(O("caida").activeSelf);
+
+        Correr(0.5f, ("Vertical", 1)); // held up, not pressed: still one jump
+        Assert.Equal(2, Veces("SoundManager: plays sonido_salto"));
+        Assert.InRange(Rb("Player").velocity.y, 0, 7);
+        Correr(2);
+        Poner(-29.5f); // walks off the floor's end: nothing below it
+        Correr(0.4f, ("Horizontal", -1));
+        Assert.Equal(3, Veces("Player: Estado = 5"));
+        Correr(1 / 60f, ("Vertical", 1));
+        Correr(0.3f);
+        Assert.Equal(2, Veces("SoundManager: plays sonido_salto"));
     }
 
     [Fact]

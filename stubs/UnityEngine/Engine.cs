@@ -67,6 +67,7 @@ namespace UnityEngine
         internal bool live => enabled && gameObject.activeSelf;
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((Time.time + time, this, methodName));
+        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.target == this && i.method == methodName);
 
         // Unity finds a script's messages by name, private ones too.
         internal void Send(string message, params object[] arguments) =>
