@@ -21,9 +21,9 @@ public class PlayerParticles : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs only in the chosen direction; with no horizontal input the rotation uses the
-        // quaternion's raw x component.
-        Quaternion rotacion = Quaternion.Euler(cabello.gameObject.transform.rotation.x,90,0);
+        // Runs only in the chosen direction; with no horizontal input the rotation keeps the
+        // hair's x tilt.
+        Quaternion rotacion = Quaternion.Euler(cabello.gameObject.transform.rotation.eulerAngles.x,90,0);
 
         if(Input.GetAxis("Horizontal") < 0)
         {

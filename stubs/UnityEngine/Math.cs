@@ -59,6 +59,18 @@ namespace UnityEngine
                 w = cy * cx * cz + sy * sx * sz,
             };
         }
+
+        /// <summary>The x, y and z that Euler takes, each in degrees from 0 to 360.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                static float Degrees(float radians) => (radians * 180 / MathF.PI + 360) % 360;
+                return new Vector3(Degrees(MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1))),
+                    Degrees(MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))),
+                    Degrees(MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
+            }
+        }
     }
 
     public static class Mathf
